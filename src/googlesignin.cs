@@ -1,0 +1,16 @@
+using System;
+using SA.Common.Pattern;
+using UnityEngine;
+
+public class googlesignin : MonoBehaviour
+{
+	private void Awake()
+	{
+		// Survives scene loads, and connects only when not already connected.
+		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		if (GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED)
+		{
+			Singleton<GooglePlayConnection>.Instance.connect();
+		}
+	}
+}
