@@ -44,6 +44,7 @@ public class LevelScript : MonoBehaviour {
 				
 					PlayerPrefs.SetInt ("EnemySelected", levelno);
 			}
+			PlayerPrefs.SetInt ("SelectedLevel", levelno);
 			Debug.Log ("Match arrange");
 			MatchManagerScript.mms.WrestlerSelection ();
       

@@ -477,7 +477,7 @@ public class MatchManagerScript : MonoBehaviour {
         healthbars.SetActive(false);
 
         playerobject.transform.position = playerpos.transform.position;
-        Enemyobject.transform.position = Enemyobject.transform.position;
+        Enemyobject.transform.position = enemypos.transform.position;
 
         Invoke("playerwalk", 3);
 

@@ -92,7 +92,7 @@ public class SoundSystem : MonoBehaviour
 	{
 		// In the UI state the panel closes without touching Time.timeScale. During play, closing
 		// resumes at 1.
-		if (GetComponent<MatchManagerScript>().currentstate == MatchManagerScript.GameFlow.UI)
+		if (GetComponent<MatchManagerScript>().currentstate != MatchManagerScript.CurrentState.gameplay)
 		{
 			Soundsystem.SetActive(value: false);
 			return;
@@ -106,7 +106,7 @@ public class SoundSystem : MonoBehaviour
 	/// </summary>
 	public void settingson()
 	{
-		if (GetComponent<MatchManagerScript>().currentstate == MatchManagerScript.GameFlow.UI)
+		if (GetComponent<MatchManagerScript>().currentstate != MatchManagerScript.CurrentState.gameplay)
 		{
 			Soundsystem.SetActive(value: true);
 			return;
