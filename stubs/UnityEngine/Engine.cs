@@ -19,6 +19,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int frame;
+		static double clock;
 
 		internal class Routine
 		{
@@ -39,7 +40,7 @@ namespace UnityEngine
 			routines.Clear();
 			Physics.overlaps.Clear();
 			Input.axes.Clear();
-			Time.time = 0;
+			Time.time = (float)(clock = 0);
 			Time.timeScale = 1;
 		}
 
@@ -86,14 +87,15 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Running(all).ToArray())
 				Send(b, "Update");
 			Input.down.Clear();
-			Time.time += Time.deltaTime;
-			foreach (var call in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToArray())
+			Time.time = (float)(clock += Time.deltaTime);
+			// Due within a ten-thousandth of a second: float time can't hold every step exactly.
+			foreach (var call in invokes.Where(i => i.due <= Time.time + 1e-4f).OrderBy(i => i.due).ToArray())
 			{
 				invokes.Remove(call);
 				if (!call.owner.destroyed)
 					Send(call.owner, call.method);
 			}
-			foreach (Routine r in routines.Where(r => !r.endOfFrame && r.frame < frame && r.due <= Time.time).ToArray())
+			foreach (Routine r in routines.Where(r => !r.endOfFrame && r.frame < frame && r.due <= Time.time + 1e-4f).ToArray())
 				Resume(r);
 			foreach (Animator a in all.OfType<Animator>().Where(a => a.enabled && !a.destroyed && a.gameObject.activeInHierarchy))
 			{
