@@ -230,7 +230,10 @@ public static class WrestlingScene
 		{
 			GameObject g = New(name + " " + i, parent);
 			if (animated)
+			{
 				g.AddComponent<Animator>();
+				g.SetActive(false);
+			}
 			return g;
 		}).ToArray();
 
