@@ -53,7 +53,8 @@ static void Show(string objectName)
 	{
 		Animator animator = g.GetComponent<Animator>();
 		Console.WriteLine($"{g.name}: {(g.activeInHierarchy ? "active" : "inactive")} at {g.transform.position}, scale {g.transform.localScale}" +
-			(animator == null ? "" : $", state {animator.currentState}, left hand IK weight {animator.GetIKPositionWeight(AvatarIKGoal.LeftHand)} at {animator.GetIKPosition(AvatarIKGoal.LeftHand)}"));
+			(animator == null ? "" : ", state " + animator.currentState) +
+			(animator == null || animator.GetIKPositionWeight(AvatarIKGoal.LeftHand) == 0 ? "" : $", left hand IK weight {animator.GetIKPositionWeight(AvatarIKGoal.LeftHand)} at {animator.GetIKPosition(AvatarIKGoal.LeftHand)}"));
 		foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
 			Console.WriteLine($"  {b.GetType().Name}: enabled={b.enabled} " +
 				string.Join(" ", b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.Name != "enabled").Select(f => f.Name + "=" + Format(f.GetValue(b)))));

@@ -30,8 +30,6 @@ namespace Facebook.Unity
 	public class AccessToken
 	{
 		public static AccessToken CurrentAccessToken { get; internal set; }
-
-		public IEnumerable<string> Permissions { get; internal set; }
 	}
 
 	public static class FB
@@ -55,7 +53,7 @@ namespace Facebook.Unity
 
 		static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			AccessToken.CurrentAccessToken = new AccessToken { Permissions = permissions };
+			AccessToken.CurrentAccessToken = new AccessToken();
 			Debug.Log("Facebook: logged in with " + string.Join(", ", permissions));
 			callback(new Result { RawResult = "logged in" });
 		}
