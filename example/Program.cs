@@ -49,16 +49,16 @@ while ((line = Console.ReadLine()) != null)
 
 static void Show(string objectName)
 {
-	foreach (GameObject g in Resources.FindObjectsOfTypeAll<GameObject>().Where(g => g.name == objectName))
+	GameObject[] found = Resources.FindObjectsOfTypeAll<GameObject>().Where(g => g.name == objectName).ToArray();
+	if (found.Length == 0)
+		Console.WriteLine("No object named " + objectName);
+	foreach (GameObject g in found)
 	{
 		Animator animator = g.GetComponent<Animator>();
 		Console.WriteLine($"{g.name}: {(g.activeInHierarchy ? "active" : "inactive")} at {g.transform.position}, scale {g.transform.localScale}" +
 			(animator == null ? "" : ", state " + animator.currentState) +
 			(animator == null || animator.GetIKPositionWeight(AvatarIKGoal.LeftHand) == 0 ? "" : $", left hand IK weight {animator.GetIKPositionWeight(AvatarIKGoal.LeftHand)} at {animator.GetIKPosition(AvatarIKGoal.LeftHand)}"));
-		foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
-			Console.WriteLine($"  {b.GetType().Name}: enabled={b.enabled} " +
-				string.Join(" ", b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.Name != "enabled").Select(f => f.Name + "=" + Format(f.GetValue(b)))));
-		foreach (Component c in g.GetComponents<Component>().Where(c => !(c is MonoBehaviour) && !(c is Animator)))
+		foreach (Component c in g.GetComponents<Component>().Where(c => !(c is Animator)))
 			Console.WriteLine($"  {c.GetType().Name}: " + string.Join(" ", c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Format(f.GetValue(c)))));
 	}
 }
