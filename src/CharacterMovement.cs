@@ -319,7 +319,7 @@ public class CharacterMovement : MonoBehaviour
 
         Transform camPivotParent = cam.parent.parent;
         camForward = Vector3.Scale(camPivotParent.forward, new Vector3(1, 0, 1)).normalized;
-        camRight = Vector3.Scale(camPivotParent.right, new Vector3(1, 0, 1).normalized);
+        camRight = Vector3.Scale(camPivotParent.right, new Vector3(1, 0, 1)).normalized;
         move = vertical * camForward + horizontal * cam.right;
         movement = move;
         Vector3 forwardMovement = camForward * vertical;
@@ -560,7 +560,7 @@ public class CharacterMovement : MonoBehaviour
                     gethitaudiosource.clip = gethitsoundclip;
                     gethitaudiosource.Play();
 
-                    hit.transform.GetComponent<EnemyAI>().DestinationHealth = hit.transform.GetComponent<EnemyAI>().Health - 5;
+                    hit.transform.GetComponent<EnemyAI>().DestinationHealth = hit.transform.GetComponent<EnemyAI>().DestinationHealth - 5;
                     Instantiate(particle1, hit.transform.position + new Vector3(0, 1.5f, -0.1f), hit.transform.rotation);
                     hit.transform.GetComponent<EnemyAI>().PlayHitAnim();
                 }
@@ -690,7 +690,7 @@ public class CharacterMovement : MonoBehaviour
         }
         else if(tagobject=="Ladder")
         {
-            Instantiate(ladder, transform.position + new Vector3(0, 2f, -0.1f), chair.transform.rotation);
+            Instantiate(ladder, transform.position + new Vector3(0, 2f, -0.1f), ladder.transform.rotation);
         }
     }
 
@@ -799,6 +799,8 @@ public class CharacterMovement : MonoBehaviour
     public void rematch()
     {
         PlayerPrefs.SetInt("matchstarted", 0); // match not started
+        CancelInvoke("MatchFinishResult");
+        matchover = true;
         Health = 100;
         DestinationHealth = 100;
         WinUI.SetActive(false);

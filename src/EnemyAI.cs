@@ -207,7 +207,7 @@ public class EnemyAI : MonoBehaviour {
                 }
                 else
                 {
-                    targetDesPos = (transform.position + -transform.forward) * 4;
+                    targetDesPos = transform.position + -transform.forward * 4;
                 }
         
         
@@ -241,7 +241,7 @@ public class EnemyAI : MonoBehaviour {
             {
                 for (int i = 0; i < enemies.Length; i++)
                 {
-                    if ((enemies[i].GetComponent<EnemyAI>()))
+                    if ((enemies[i].GetComponent<EnemyAI>()) && enemies[i].gameObject != gameObject)
                     {
                         randomDir =  (enemies[i].transform.position- transform.position).normalized;
                         break;
@@ -252,11 +252,9 @@ public class EnemyAI : MonoBehaviour {
             {
                 Debug.Log("no collider found");
             }
-            targetPos = randomDir;
+            targetPos = transform.position + randomDir * 2;
         }
 
-		targetPos = transform.TransformPoint (targetPos);
-		targetPos *= 2;
 		return targetPos;
 	
 	
@@ -508,7 +506,7 @@ public class EnemyAI : MonoBehaviour {
 
 		Debug.Log ("gothitbyweapon");
 		GetComponent<Animator> ().Play ("fall");
-		DestinationHealth = Health - 5;
+		DestinationHealth = DestinationHealth - 5;
 		Instantiate (particle1, transform.position + new Vector3 (0, 1.5f, -0.1f), transform.rotation);
 	
 	

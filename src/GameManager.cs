@@ -78,6 +78,7 @@ public class GameManager : MonoBehaviour {
 		if (tTimer > MaxTicketTimer) {
 
 			CloseEnemies.Clear ();
+			FarEnemies.Clear ();
 
 	
 			TicketSystemForAI ();
@@ -128,7 +129,7 @@ public class GameManager : MonoBehaviour {
             t = (float)closeEnemiesThreshold;
         }
 
-        int randomEnemy = (int)Random.Range(0f, t);
+        int randomEnemy = Random.Range(0, (int)t);
 		for (int i = 0; i < t; i++) {
 			CloseEnemies [i].EvadeMode = true;
 		}

@@ -559,8 +559,8 @@ public class MatchManagerScript : MonoBehaviour {
     void restartsound()
     {
         AudioSource[] bgs = BGM.GetComponents<AudioSource>();
-        bgs[0].volume = 0.2f;
-        bgs[1].volume = 0.2f;
+        bgs[0].volume = 1f;
+        bgs[1].volume = 1f;
 
     }
 

@@ -142,7 +142,7 @@ public class RefreeAI : MonoBehaviour
 				}
 				else
 				{
-					targetDesPos = (base.transform.position + -base.transform.forward) * 4f;
+					targetDesPos = base.transform.position + -base.transform.forward * 4f;
 				}
 			}
 			else
@@ -160,8 +160,7 @@ public class RefreeAI : MonoBehaviour
 		Vector3 result = Vector3.zero;
 		targetDesPos = base.transform.position;
 		result = targetDesPos;
-		result = base.transform.TransformPoint(result);
-		return result *= 2f;
+		return result;
 	}
 
 	private void FindDestination()

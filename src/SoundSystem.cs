@@ -22,10 +22,10 @@ public class SoundSystem : MonoBehaviour
 
 	private void Awake()
 	{
-		// Awake forces both back to on every load, before Start reads them, so an earlier off
-		// choice never carries over.
-		PlayerPrefs.SetInt("Music", 1);
-		PlayerPrefs.SetInt("Sound", 1);
+		// Awake sets both to on when nothing was saved yet, before Start reads them, so an earlier
+		// off choice carries over.
+		PlayerPrefs.SetInt("Music", PlayerPrefs.GetInt("Music", 1));
+		PlayerPrefs.SetInt("Sound", PlayerPrefs.GetInt("Sound", 1));
 	}
 
 	private void Start()

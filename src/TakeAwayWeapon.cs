@@ -17,7 +17,7 @@ public class TakeAwayWeapon : MonoBehaviour
 
 	private void OnTriggerStay(Collider playerCollider)
 	{
-		if (playerCollider.tag == "Player")
+		if (base.enabled && playerCollider.tag == "Player")
 		{
 			playerCollider.gameObject.GetComponent<CharacterMovement>().takeaway = true;
 			playerCollider.gameObject.GetComponent<CharacterMovement>().tagobject = base.tag;

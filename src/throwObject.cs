@@ -31,7 +31,7 @@ public class throwObject : MonoBehaviour
 	private void OnTriggerEnter(Collider other)
 	{
 		// Only an object named exactly "Enemy" takes the weapon hit.
-		if (other.gameObject.name == "Enemy")
+		if (base.enabled && other.gameObject.name == "Enemy")
 		{
 			Debug.Log(other.gameObject.name);
 			other.GetComponent<EnemyAI>().gothitbyweapon();

@@ -93,6 +93,13 @@ public class MatchTests
 		Assert.Equal(1, Count("Bellsound plays gethitsoundclip"));
 		Assert.Equal(sparks + 1, Resources.FindObjectsOfTypeAll<GameObject>().Count(g => g.name == "Spark(Clone)"));
 
+		// A second hit while the health bar still falls takes its 5 as well.
+		Engine.Run(1);
+		Press(KeyCode.Y);
+		Engine.Run(0.5f);
+		Assert.True(Enemy.Health > 90);
+		Assert.Equal(90, Enemy.DestinationHealth);
+
 		// Out of reach, nothing is hit.
 		Engine.Run(1);
 		Find("Enemy").transform.position = new Vector3(0, 0, 5);
@@ -165,21 +172,31 @@ public class MatchTests
 		Engine.Run(1);
 		Assert.True(Player.takeaway && !button.disableGui);
 		Assert.Equal("chair", Player.tagobject);
+		Press(KeyCode.Y);
+		Engine.Run(1);
+		Assert.Equal(95, Enemy.DestinationHealth);
 		Press(KeyCode.U);
 		Assert.True(Player.dummyHandchair.activeSelf);
 		Assert.Equal("Throw", State("Player"));
 		Engine.Run(0.1f);
 		Assert.Null(GameObject.FindGameObjectWithTag("chair"));
-		Engine.Run(1);
+		Assert.True(Until(() => GameObject.Find("Thrown Chair(Clone)") != null, 1));
 		GameObject thrown = GameObject.Find("Thrown Chair(Clone)");
+		// While the thrown chair is still at the player, it can't be taken.
+		Engine.Run(Engine.step * 2);
 		Assert.False(Player.dummyHandchair.activeSelf || thrown.GetComponent<TakeAwayWeapon>().enabled);
+		Assert.False(Player.takeaway || !button.disableGui);
 		Assert.True(Until(() => State("Enemy") == "fall", 1));
-		Assert.Equal(95, Enemy.DestinationHealth);
+		Assert.Equal(90, Enemy.DestinationHealth);
 		Assert.True(GameObject.Find("Chair camera").GetComponent<Camera>().enabled);
 		Engine.Run(2);
 		Assert.False(GameObject.Find("Chair camera").GetComponent<Camera>().enabled);
 		Engine.Run(1);
 		Assert.True(thrown.GetComponent<TakeAwayWeapon>().enabled);
+		// Once it lies there, walking into it hurts no one.
+		Find("Enemy").transform.position = thrown.transform.position - new Vector3(0, 2, 0);
+		Engine.Run(0.1f);
+		Assert.Equal(90, Enemy.DestinationHealth);
 	}
 
 	/// <summary>Plays a tournament level to its end: the given side's health is set to 0.</summary>
@@ -256,6 +273,12 @@ public class MatchTests
 		Assert.Equal(300, Player.Health + Enemy.Health + Get<EnemyAI>("Refree").Health);
 		Assert.Equal(0, PlayerPrefs.GetInt("matchstarted"));
 		Assert.True(Get<FreeCameraLook>("Camera Holder").enabled);
+
+		// The next match's end shows its result too, and only then.
+		Engine.Run(2.1f);
+		Assert.False(Shown("climbcage"));
+		Player.Health = 0;
+		Assert.True(Until(() => Shown("Match Finish") && Shown("LoseUI"), 20));
 	}
 
 	[Fact]
@@ -294,6 +317,10 @@ public class MatchTests
 		Vector3 start = outside.position;
 		Engine.Run(2);
 		Assert.True(Vector3.Distance(outside.position, start) > 1);
+		// Near its corner it keeps to where it stands, and is sent nowhere far.
+		RefreeAI outsideAI = outside.GetComponent<RefreeAI>();
+		Assert.True(Until(() => Vector3.Distance(outside.position, outsideAI.targetDestination.position) < outsideAI.distanceToAttack, 10));
+		Assert.False(Until(() => Vector3.Distance(outsideAI.targetDesPos, outside.position) > 4.01f, 15));
 		Assert.True(Vector3.Dot(refree.forward, (player.position - refree.position).normalized) > 0.9f);
 		Player.Health = 0;
 		Engine.Run(2.2f);

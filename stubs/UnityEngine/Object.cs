@@ -141,6 +141,8 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
+		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+
 		public void StartCoroutine(string methodName) => StartCoroutine((System.Collections.IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
 
 		public void StartCoroutine(System.Collections.IEnumerator routine) => Engine.Resume(new Engine.Routine { owner = this, steps = routine });
