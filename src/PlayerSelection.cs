@@ -34,7 +34,7 @@ public class PlayerSelection : MonoBehaviour
 			Select.SetActive(false);
 			Deselect.SetActive(true);
 		}
-		if (PlayerPrefs.GetInt(base.name) == 1)
+		if (PlayerPrefs.GetInt(name) == 1)
 		{
 			cost.SetActive(false);
 			playerselect.SetActive(true);
@@ -52,7 +52,7 @@ public class PlayerSelection : MonoBehaviour
 	/// </summary>
 	public void buyselect()
 	{
-		if (PlayerPrefs.GetInt(base.name) == 1)
+		if (PlayerPrefs.GetInt(name) == 1)
 		{
 			PlayerPrefs.SetInt("selectedplayer", fighterno);
 			MatchManagerScript.mms.playerdance();
@@ -60,7 +60,7 @@ public class PlayerSelection : MonoBehaviour
 		else if (PlayerPrefs.GetInt("TotalCoins") > MatchManagerScript.mms.playercost[fighterno])
 		{
 			PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - MatchManagerScript.mms.playercost[fighterno]);
-			PlayerPrefs.SetInt(base.name, 1);
+			PlayerPrefs.SetInt(name, 1);
 		}
 		else
 		{

@@ -73,9 +73,9 @@ public class RefreeAI : MonoBehaviour
 		agent.stoppingDistance = distanceThreshold - 0.9f;
 		// Degrees to radians: the default 5 becomes about 0.087.
 		deadZone *= (float)Math.PI / 180f;
-		targetDesPos = base.transform.position;
+		targetDesPos = transform.position;
 		gm = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
-		gm.AllEnemies.Add(base.transform);
+		gm.AllEnemies.Add(transform);
 		Invoke("counterattacking", 5f);
 	}
 
@@ -123,7 +123,7 @@ public class RefreeAI : MonoBehaviour
 		}
 		else if (EvadeMode)
 		{
-			float num = Vector3.Distance(base.transform.position, targetDestination.position);
+			float num = Vector3.Distance(transform.position, targetDestination.position);
 			if (num < distanceToAttack)
 			{
 				if (num > 2f)
@@ -142,7 +142,7 @@ public class RefreeAI : MonoBehaviour
 				}
 				else
 				{
-					targetDesPos = base.transform.position + -base.transform.forward * 4f;
+					targetDesPos = transform.position + -transform.forward * 4f;
 				}
 			}
 			else
@@ -158,14 +158,14 @@ public class RefreeAI : MonoBehaviour
 	private Vector3 CreateEvadePos()
 	{
 		Vector3 result = Vector3.zero;
-		targetDesPos = base.transform.position;
+		targetDesPos = transform.position;
 		result = targetDesPos;
 		return result;
 	}
 
 	private void FindDestination()
 	{
-		float num = Vector3.Distance(base.transform.position, targetDesPos);
+		float num = Vector3.Distance(transform.position, targetDesPos);
 		agent.SetDestination(targetDesPos);
 		// Attack timing runs only while the enemy's CharacterMovement has locktarget set and the
 		// referee is within distanceThreshold.
@@ -201,8 +201,8 @@ public class RefreeAI : MonoBehaviour
 	private IEnumerator PlayHit(float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		Vector3 origin = base.transform.position + Vector3.up;
-		Vector3 dir = base.transform.forward;
+		Vector3 origin = transform.position + Vector3.up;
+		Vector3 dir = transform.forward;
 		RaycastHit hitInfo;
 		if (Physics.Raycast(origin, dir, out hitInfo, 2f) && (bool)hitInfo.transform.GetComponent<CharacterMovement>())
 		{
@@ -248,16 +248,16 @@ public class RefreeAI : MonoBehaviour
 	private void LookAtTheTarget()
 	{
 		lookPos = targetEnemy.position;
-		Vector3 vector = lookPos - base.transform.position;
+		Vector3 vector = lookPos - transform.position;
 		// Flattened so the referee turns only around the vertical axis.
 		vector.y = 0f;
 		Quaternion b = Quaternion.LookRotation(vector);
-		base.transform.rotation = Quaternion.Slerp(base.transform.rotation, b, Time.deltaTime * turnSpeed);
+		transform.rotation = Quaternion.Slerp(transform.rotation, b, Time.deltaTime * turnSpeed);
 	}
 
 	private void HandleMovementAnimation()
 	{
-		Vector3 vector = base.transform.InverseTransformDirection(agent.desiredVelocity);
+		Vector3 vector = transform.InverseTransformDirection(agent.desiredVelocity);
 		// Doubled velocity drives the blend parameters, damped over 0.4 s.
 		vector *= 2f;
 		anim.SetFloat("Forward", vector.z, 0.4f, Time.deltaTime);
@@ -277,7 +277,7 @@ public class RefreeAI : MonoBehaviour
 			if (animator != anim)
 			{
 				anim.avatar = animator.avatar;
-				UnityEngine.Object.Destroy(animator);
+				Destroy(animator);
 				break;
 			}
 		}

@@ -32,60 +32,60 @@ public class SoundSystem : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("Music") == 1)
 		{
-			BGM.SetActive(value: true);
-			MusicOnslider.SetActive(value: false);
-			MusicOffSlider.SetActive(value: true);
+			BGM.SetActive(true);
+			MusicOnslider.SetActive(false);
+			MusicOffSlider.SetActive(true);
 		}
 		else
 		{
-			BGM.SetActive(value: false);
-			MusicOnslider.SetActive(value: true);
-			MusicOffSlider.SetActive(value: false);
+			BGM.SetActive(false);
+			MusicOnslider.SetActive(true);
+			MusicOffSlider.SetActive(false);
 		}
 		if (PlayerPrefs.GetInt("Sound") == 1)
 		{
-			AllSounds.SetActive(value: true);
-			SoundOnSlider.SetActive(value: false);
-			SoundoffSlider.SetActive(value: true);
+			AllSounds.SetActive(true);
+			SoundOnSlider.SetActive(false);
+			SoundoffSlider.SetActive(true);
 		}
 		else
 		{
-			AllSounds.SetActive(value: false);
-			SoundOnSlider.SetActive(value: true);
-			SoundoffSlider.SetActive(value: false);
+			AllSounds.SetActive(false);
+			SoundOnSlider.SetActive(true);
+			SoundoffSlider.SetActive(false);
 		}
 	}
 
 	public void MusicOn()
 	{
-		MusicOnslider.SetActive(value: false);
-		MusicOffSlider.SetActive(value: true);
+		MusicOnslider.SetActive(false);
+		MusicOffSlider.SetActive(true);
 		PlayerPrefs.SetInt("Music", 1);
-		BGM.SetActive(value: true);
+		BGM.SetActive(true);
 	}
 
 	public void MusicOff()
 	{
-		MusicOnslider.SetActive(value: true);
-		MusicOffSlider.SetActive(value: false);
+		MusicOnslider.SetActive(true);
+		MusicOffSlider.SetActive(false);
 		PlayerPrefs.SetInt("Music", 0);
-		BGM.SetActive(value: false);
+		BGM.SetActive(false);
 	}
 
 	public void SoundOn()
 	{
-		SoundOnSlider.SetActive(value: false);
-		SoundoffSlider.SetActive(value: true);
+		SoundOnSlider.SetActive(false);
+		SoundoffSlider.SetActive(true);
 		PlayerPrefs.SetInt("Sound", 1);
-		AllSounds.SetActive(value: true);
+		AllSounds.SetActive(true);
 	}
 
 	public void SoundOff()
 	{
-		SoundOnSlider.SetActive(value: true);
-		SoundoffSlider.SetActive(value: false);
+		SoundOnSlider.SetActive(true);
+		SoundoffSlider.SetActive(false);
 		PlayerPrefs.SetInt("Sound", 0);
-		AllSounds.SetActive(value: false);
+		AllSounds.SetActive(false);
 	}
 
 	public void SoundClose()
@@ -94,10 +94,10 @@ public class SoundSystem : MonoBehaviour
 		// resumes at 1.
 		if (GetComponent<MatchManagerScript>().currentstate != MatchManagerScript.CurrentState.gameplay)
 		{
-			Soundsystem.SetActive(value: false);
+			Soundsystem.SetActive(false);
 			return;
 		}
-		Soundsystem.SetActive(value: false);
+		Soundsystem.SetActive(false);
 		Time.timeScale = 1f;
 	}
 
@@ -108,10 +108,10 @@ public class SoundSystem : MonoBehaviour
 	{
 		if (GetComponent<MatchManagerScript>().currentstate != MatchManagerScript.CurrentState.gameplay)
 		{
-			Soundsystem.SetActive(value: true);
+			Soundsystem.SetActive(true);
 			return;
 		}
-		Soundsystem.SetActive(value: true);
+		Soundsystem.SetActive(true);
 		Time.timeScale = 0f;
 	}
 }

@@ -17,10 +17,10 @@ public class TakeAwayWeapon : MonoBehaviour
 
 	private void OnTriggerStay(Collider playerCollider)
 	{
-		if (base.enabled && playerCollider.tag == "Player")
+		if (enabled && playerCollider.tag == "Player")
 		{
 			playerCollider.gameObject.GetComponent<CharacterMovement>().takeaway = true;
-			playerCollider.gameObject.GetComponent<CharacterMovement>().tagobject = base.tag;
+			playerCollider.gameObject.GetComponent<CharacterMovement>().tagobject = tag;
 			((TouchableControl)GameObject.FindGameObjectWithTag("cf").GetComponent<TouchController>().touchZones[4]).disableGui = false;
 		}
 	}

@@ -1,4 +1,3 @@
-using System;
 using SA.Common.Pattern;
 using UnityEngine;
 
@@ -7,7 +6,7 @@ public class googlesignin : MonoBehaviour
 	private void Awake()
 	{
 		// Survives scene loads, and connects only when not already connected.
-		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		DontDestroyOnLoad(gameObject);
 		if (GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED)
 		{
 			Singleton<GooglePlayConnection>.Instance.connect();

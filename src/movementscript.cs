@@ -14,7 +14,7 @@ public class movementscript : MonoBehaviour
 	private void Update()
 	{
 		// Moves 1.5 units per second along its own forward axis.
-		base.transform.Translate(Vector3.forward * 1.5f * Time.deltaTime);
+		transform.Translate(Vector3.forward * 1.5f * Time.deltaTime);
 	}
 
 	/// <summary>
@@ -22,6 +22,6 @@ public class movementscript : MonoBehaviour
 	/// </summary>
 	public void restart()
 	{
-		base.transform.position = pos;
+		transform.position = pos;
 	}
 }

@@ -7,6 +7,6 @@ public class rotatearound : MonoBehaviour
 	private void Update()
 	{
 		// Orbits the pivot about world up at 20 degrees per second, one full turn every 18 s.
-		base.transform.RotateAround(pivot.transform.position, Vector3.up, 20f * Time.deltaTime);
+		transform.RotateAround(pivot.transform.position, Vector3.up, 20f * Time.deltaTime);
 	}
 }

@@ -14,7 +14,7 @@ public class throwObject : MonoBehaviour
 	private void Start()
 	{
 		GetComponent<TakeAwayWeapon>().enabled = false;
-		base.enabled = true;
+		enabled = true;
 		Player = GameObject.FindGameObjectWithTag("Player");
 		Player.GetComponent<CharacterMovement>().takeaway = false;
 		rb = GetComponent<Rigidbody>();
@@ -31,7 +31,7 @@ public class throwObject : MonoBehaviour
 	private void OnTriggerEnter(Collider other)
 	{
 		// Only an object named exactly "Enemy" takes the weapon hit.
-		if (base.enabled && other.gameObject.name == "Enemy")
+		if (enabled && other.gameObject.name == "Enemy")
 		{
 			Debug.Log(other.gameObject.name);
 			other.GetComponent<EnemyAI>().gothitbyweapon();
@@ -41,6 +41,6 @@ public class throwObject : MonoBehaviour
 	private void takeawaymode()
 	{
 		GetComponent<TakeAwayWeapon>().enabled = true;
-		base.enabled = false;
+		enabled = false;
 	}
 }
