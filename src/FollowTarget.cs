@@ -41,7 +41,7 @@ public abstract class FollowTarget : MonoBehaviour
 		if (target == null)
 		{
 			GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-			if ((bool)gameObject)
+			if (gameObject)
 			{
 				SetTarget(gameObject.transform);
 			}

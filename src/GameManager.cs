@@ -92,10 +92,10 @@ public class GameManager : MonoBehaviour {
 		float t = 0;
         if (AllEnemies.Count <= closeEnemiesThreshold)
         {
-            t = (float)AllEnemies.Count;
+            t = AllEnemies.Count;
         } else
         {
-            t = (float)closeEnemiesThreshold;
+            t = closeEnemiesThreshold;
         }
 		if (AllEnemies.Count > 0) 
         {		
@@ -122,11 +122,11 @@ public class GameManager : MonoBehaviour {
         float t = 0;
         if (AllEnemies.Count <= closeEnemiesThreshold)
         {
-            t = (float)AllEnemies.Count;
+            t = AllEnemies.Count;
         }
         else
         {
-            t = (float)closeEnemiesThreshold;
+            t = closeEnemiesThreshold;
         }
 
         int randomEnemy = Random.Range(0, (int)t);

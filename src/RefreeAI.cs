@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -72,7 +71,7 @@ public class RefreeAI : MonoBehaviour
 		// the range FindDestination checks.
 		agent.stoppingDistance = distanceThreshold - 0.9f;
 		// Degrees to radians: the default 5 becomes about 0.087.
-		deadZone *= (float)Math.PI / 180f;
+		deadZone *= Mathf.Deg2Rad;
 		targetDesPos = transform.position;
 		gm = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
 		gm.AllEnemies.Add(transform);
@@ -204,7 +203,7 @@ public class RefreeAI : MonoBehaviour
 		Vector3 origin = transform.position + Vector3.up;
 		Vector3 dir = transform.forward;
 		RaycastHit hitInfo;
-		if (Physics.Raycast(origin, dir, out hitInfo, 2f) && (bool)hitInfo.transform.GetComponent<CharacterMovement>())
+		if (Physics.Raycast(origin, dir, out hitInfo, 2f) && hitInfo.transform.GetComponent<CharacterMovement>())
 		{
 			hitInfo.transform.GetComponent<CharacterMovement>().PlayHitAnim();
 			Debug.Log("i got hit");

@@ -8,10 +8,10 @@ public class TakeAwayWeapon : MonoBehaviour
 {
 	private void Start()
 	{
-		// Touch zone 4 starts hidden. The cast requires that zone to be a TouchableControl.
+		// Touch zone 4 starts hidden.
 		if (GameObject.FindGameObjectWithTag("cf") != null)
 		{
-			((TouchableControl)GameObject.FindGameObjectWithTag("cf").GetComponent<TouchController>().touchZones[4]).disableGui = true;
+			GameObject.FindGameObjectWithTag("cf").GetComponent<TouchController>().touchZones[4].disableGui = true;
 		}
 	}
 
@@ -21,7 +21,7 @@ public class TakeAwayWeapon : MonoBehaviour
 		{
 			playerCollider.gameObject.GetComponent<CharacterMovement>().takeaway = true;
 			playerCollider.gameObject.GetComponent<CharacterMovement>().tagobject = tag;
-			((TouchableControl)GameObject.FindGameObjectWithTag("cf").GetComponent<TouchController>().touchZones[4]).disableGui = false;
+			GameObject.FindGameObjectWithTag("cf").GetComponent<TouchController>().touchZones[4].disableGui = false;
 		}
 	}
 
@@ -34,7 +34,7 @@ public class TakeAwayWeapon : MonoBehaviour
 		{
 			playerCollider.gameObject.GetComponent<CharacterMovement>().takeaway = false;
 			playerCollider.gameObject.GetComponent<CharacterMovement>().tagobject = null;
-			((TouchableControl)GameObject.FindGameObjectWithTag("cf").GetComponent<TouchController>().touchZones[4]).disableGui = true;
+			GameObject.FindGameObjectWithTag("cf").GetComponent<TouchController>().touchZones[4].disableGui = true;
 		}
 	}
 }
