@@ -40,10 +40,10 @@ public abstract class FollowTarget : MonoBehaviour
 	{
 		if (target == null)
 		{
-			GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-			if (gameObject)
+			GameObject player = GameObject.FindGameObjectWithTag("Player");
+			if (player)
 			{
-				SetTarget(gameObject.transform);
+				SetTarget(player.transform);
 			}
 		}
 	}

@@ -762,8 +762,7 @@ public class MatchManagerScript : MonoBehaviour {
         }
 
         PlayerPrefs.SetInt("Matcheswin", PlayerPrefs.GetInt("Matcheswin") + 1);
-        int ff = PlayerPrefs.GetInt ("Matcheswin");
-		Singleton<GooglePlayManager>.Instance.SubmitScoreById (LEADERBOARD_ID, ff);
+		Singleton<GooglePlayManager>.Instance.SubmitScoreById (LEADERBOARD_ID, PlayerPrefs.GetInt ("Matcheswin"));
 
         PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + PlayerPrefs.GetInt("CurrentLevelCoins"));
         WinText.SetActive(true);

@@ -25,10 +25,9 @@ public class PlayerSelected : MonoBehaviour
 	/// </summary>
 	public void playerEnabled()
 	{
-		GameObject[] players = Players;
-		foreach (GameObject gameObject in players)
+		foreach (GameObject player in Players)
 		{
-			gameObject.SetActive(false);
+			player.SetActive(false);
 		}
 		Players[PlayerPrefs.GetInt("selectedplayer")].SetActive(true);
 		GetComponent<Animator>().avatar = playeravatar[PlayerPrefs.GetInt("selectedplayer")];
@@ -96,10 +95,9 @@ public class PlayerSelected : MonoBehaviour
 	/// </summary>
 	public void playerDisabled()
 	{
-		GameObject[] players = Players;
-		foreach (GameObject gameObject in players)
+		foreach (GameObject player in Players)
 		{
-			gameObject.SetActive(false);
+			player.SetActive(false);
 		}
 	}
 }

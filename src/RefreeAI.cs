@@ -122,10 +122,10 @@ public class RefreeAI : MonoBehaviour
 		}
 		else if (EvadeMode)
 		{
-			float num = Vector3.Distance(transform.position, targetDestination.position);
-			if (num < distanceToAttack)
+			float dis = Vector3.Distance(transform.position, targetDestination.position);
+			if (dis < distanceToAttack)
 			{
-				if (num > 2f)
+				if (dis > 2f)
 				{
 					if (!hasDestination)
 					{
@@ -156,21 +156,19 @@ public class RefreeAI : MonoBehaviour
 	/// </summary>
 	private Vector3 CreateEvadePos()
 	{
-		Vector3 result = Vector3.zero;
 		targetDesPos = transform.position;
-		result = targetDesPos;
-		return result;
+		return targetDesPos;
 	}
 
 	private void FindDestination()
 	{
-		float num = Vector3.Distance(transform.position, targetDesPos);
+		float dis = Vector3.Distance(transform.position, targetDesPos);
 		agent.SetDestination(targetDesPos);
 		// Attack timing runs only while the enemy's CharacterMovement has locktarget set and the
 		// referee is within distanceThreshold.
 		if (targetEnemy.GetComponent<CharacterMovement>().locktarget)
 		{
-			if (num < distanceThreshold)
+			if (dis < distanceThreshold)
 			{
 				if (AttackEnemy)
 				{
@@ -225,8 +223,8 @@ public class RefreeAI : MonoBehaviour
 	public void PlayHitAnim()
 	{
 		// Integer Range(0, 2) yields 0 or 1, so each hit animation has an even chance.
-		int num = UnityEngine.Random.Range(0, 2);
-		if (num < 1)
+		int ranValue = UnityEngine.Random.Range(0, 2);
+		if (ranValue < 1)
 		{
 			anim.Play("hit_1");
 		}
@@ -247,11 +245,11 @@ public class RefreeAI : MonoBehaviour
 	private void LookAtTheTarget()
 	{
 		lookPos = targetEnemy.position;
-		Vector3 vector = lookPos - transform.position;
+		Vector3 dir = lookPos - transform.position;
 		// Flattened so the referee turns only around the vertical axis.
-		vector.y = 0f;
-		Quaternion b = Quaternion.LookRotation(vector);
-		transform.rotation = Quaternion.Slerp(transform.rotation, b, Time.deltaTime * turnSpeed);
+		dir.y = 0f;
+		Quaternion targetRot = Quaternion.LookRotation(dir);
+		transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, Time.deltaTime * turnSpeed);
 	}
 
 	private void HandleMovementAnimation()

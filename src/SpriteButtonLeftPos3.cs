@@ -32,10 +32,10 @@ public class SpriteButtonLeftPos3 : MonoBehaviour
 		{
 			i = 0;
 		}
-		StartCoroutine("SoFast");
+		StartCoroutine("LoadTexture");
 	}
 
-	private IEnumerator SoFast()
+	private IEnumerator LoadTexture()
 	{
 		WWW www = new WWW(textureurl);
 		yield return www;

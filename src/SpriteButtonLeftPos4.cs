@@ -46,10 +46,10 @@ public class SpriteButtonLeftPos4 : MonoBehaviour
 			textureurl = OBMENOReadXML.Texture6url;
 			gameurl = OBMENOReadXML.link6url;
 		}
-		StartCoroutine("SoFast");
+		StartCoroutine("LoadTexture");
 	}
 
-	private IEnumerator SoFast()
+	private IEnumerator LoadTexture()
 	{
 		WWW www = new WWW(textureurl);
 		yield return www;
